@@ -1,0 +1,109 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class ReverseTimerScript1 : MonoBehaviour {
+
+	
+	public float minsToCount;
+	public float secondsToCount;
+	
+	private bool show;
+	
+	private float sec;
+	private float mins;
+	private int ms;
+	private int ms1;
+	
+	// Use this for initialization
+	public void Start ()
+	{
+		mins = minsToCount;
+		// sec counts up from 59 - secondsToCount, and 59 - sec is shown; for example
+		// secondsToCount 30 starts the display at 30.
+		sec = 59 - secondsToCount;
+	}
+	
+	// Update is called once per frame
+	public void Update ()
+	{
+		// A new coroutine starts every frame; once show is set, each one advances the time in the
+		// same frame.
+		StartCoroutine(startTimer());
+	}
+	
+	public IEnumerator startTimer()
+	{
+		if(!show)
+		{
+			// Only the first three seconds are held back; coroutines queued during that wait all
+			// tick once they resume.
+			yield return new WaitForSeconds(3);	
+			show = true;
+			
+			if(!TriggerScript.finishedLap && !Car.gameOver)
+			{
+				sec += Time.deltaTime;
+				
+				R_Convert_Secs_To_Format_MMSSMM(sec);
+			}
+			
+		}
+		else
+		{
+			if(!TriggerScript.finishedLap && !Car.gameOver)
+			{
+				sec += Time.deltaTime;
+				
+				R_Convert_Secs_To_Format_MMSSMM(sec);
+			}
+		}
+	}
+	
+	
+	
+	public void R_Convert_Secs_To_Format_MMSSMM(float seconds)
+	{
+	
+		// Past 59 with minutes left, a minute is taken and the seconds start again from 59.
+		if(sec >= 59 && mins != 0)
+		{
+			mins -= 1;
+			sec = 0;
+		}
+		
+		ms1 = (int)sec;
+		ms = (int)(100 * (sec - ms1));
+		
+		// At zero minutes the clock clamps, so it reads 00:00:00, the value Car_Controls checks
+		// for.
+		if (59 - sec < 0)
+		{
+			sec = 59;
+			ms = 100;
+		}
+		
+	    string strMinutes;
+	    string strSeconds;
+		string strMilliseconds;
+		
+		if(mins < 10)
+	  		strMinutes = "0" + mins.ToString("F0");
+		else
+			strMinutes = mins.ToString("F0");
+		
+		if(59 - sec < 10)
+	  		strSeconds = "0" + (59 - sec).ToString("F0");
+		else
+			strSeconds = (59 - sec).ToString("F0");
+		
+		if((100 - ms) < 10)
+	  		strMilliseconds = "0" + (100-ms).ToString("F0");
+		else
+			strMilliseconds = (100-ms).ToString("F0");
+	    
+	    guiText.text = strMinutes + ":" + strSeconds + ":" + strMilliseconds;
+	
+	}
+	
+}
