@@ -152,10 +152,7 @@ public class OptionsScript : MonoBehaviour {
                 w2 = true;
             }
             if(GUI.Button(new Rect(365, 225 - iAD_height_gap, 115, 135), string.Empty, customGuiStyle_done)) {
-                // Done hands control back to the pause menu. Both lookups go by object name, so
-                // "_ScriptsObject" must exist in the scene.
-                GameObject.Find("_ScriptsObject").GetComponent<PauseMenuScript>().enabled = true;
-                GameObject.Find("_ScriptsObject").GetComponent<OptionsScript>().enabled = false;
+                done();
             }         
         }
         else {
@@ -171,11 +168,16 @@ public class OptionsScript : MonoBehaviour {
 
             }
             if(GUI.Button(new Rect(330, 225 - iAD_height_gap, 115, 135), string.Empty, customGuiStyle_done)) {
-                GameObject.Find("_ScriptsObject").GetComponent<PauseMenuScript>().enabled = true;
-                GameObject.Find("_ScriptsObject").GetComponent<OptionsScript>().enabled = false;
+                done();
             }
                         
         }
+    }
+    // Done hands control back to the pause menu. Both lookups go by object name, so
+    // "_ScriptsObject" must exist in the scene.
+    public virtual void done() {
+        GameObject.Find("_ScriptsObject").GetComponent<PauseMenuScript>().enabled = true;
+        GameObject.Find("_ScriptsObject").GetComponent<OptionsScript>().enabled = false;
     }
     //Window option for show up sounds,controls  and music setting
     public virtual void OnGUI() {
@@ -417,7 +419,7 @@ public class OptionsScript : MonoBehaviour {
                         GUI.DrawTexture(new Rect(135, 33, 65.3f, 64), onTexture);
                         if(!MediaPlayerBinding.mediaPlayerIsPlaying()) {
                             MediaPlayerBinding.mediaPlayerPlay();
-                            MediaPlayerBinding.setRepeatAndShuffle(MusicRepeatMode.ALL,MusicShuffleMode.ON);
+                            MediaPlayerBinding.setRepeatAndShuffle(MusicRepeatMode.All,MusicShuffleMode.On);
                         }
 
 
