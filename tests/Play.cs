@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the example's host at a level, from its own level table, and drives it with its typed
+// commands, as a player would.
+public class Play
+{
+    public readonly StringWriter Output = new StringWriter();
+    readonly Host host;
+
+    public Play(params string[] args)
+    {
+        host = new Host(Output);
+        host.Start(args);
+    }
+
+    public Play Do(string commands)
+    {
+        host.Execute(commands);
+        return this;
+    }
+
+    public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+    public static string Text(string name) { return Get<GUIText>(name).text; }
+    public static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
+    public static float Heading(string name) { return GameObject.Find(name).transform.eulerAngles.y; }
+    // Whether the last frame's GUI drew this text, texture or (style), at this alpha if given.
+    public static bool Drew(string text, float? alpha = null)
+    {
+        return Engine.Drawn.Any(d => d.text == text && (alpha == null || Math.Abs(d.alpha - alpha.Value) < 0.01f));
+    }
+    public static string[] Reports { get { return Engine.Reports.ToArray(); } }
+}
