@@ -25,6 +25,15 @@ public class Play
         return this;
     }
 
+    // A race level loaded with these saved choices ("key=value", whole numbers), as the menus leave them.
+    public static Play Race(int level, params string[] choices)
+    {
+        Play play = new Play("7_temp");
+        foreach (string choice in choices) PlayerPrefs.SetInt(choice.Split('=')[0], int.Parse(choice.Split('=')[1]));
+        Engine.LoadLevel(level);
+        return play;
+    }
+
     public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
     public static string Text(string name) { return Get<GUIText>(name).text; }
     public static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
