@@ -163,7 +163,7 @@ public class RaceTests
         Assert.Equal("Wrong Way", Text("WrongWayText"));
         Transform car = GameObject.Find("Car").transform;
         car.position = new Vector3(30, 0, 60);
-        car.rotation = Quaternion.LookRotation(At("Checkpoint2") - car.position);
+        car.rotation = Quaternion.LookRotation(At("Checkpoint2") - car.position, Vector3.up);
         play.Do("step");
         Assert.Equal("", Text("WrongWayText"));
         play.Do("trigger Car Checkpoint2\nstep\ntrigger Car Checkpoint3\nstep\ntrigger Car Checkpoint4\nstep");

@@ -94,7 +94,7 @@ namespace UnityEngine
         static void Touching(GameObject self, GameObject other, bool trigger)
         {
             object argument = trigger ? (object)other.GetComponent<Collider>()
-                : new Collision { gameObject = other, collider = other.GetComponent<Collider>() };
+                : new Collision { gameObject = other };
             foreach (MonoBehaviour b in self.components.OfType<MonoBehaviour>().ToList())
                 if (!b.destroyed) Send(b, trigger ? "OnTriggerEnter" : "OnCollisionEnter", argument);
         }
@@ -133,11 +133,6 @@ namespace UnityEngine
                 pendingLevel = null;
                 LoadLevel(index);
             }
-        }
-
-        public static void Run(float seconds)
-        {
-            for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / FrameTime)); i++) Frame();
         }
 
         internal static void Report(string line) { Reports.Add(line); }

@@ -70,14 +70,11 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject;
-        public Collider collider;
     }
 
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
-        public Vector3 point;
     }
 
     public static class Physics
@@ -107,7 +104,7 @@ namespace UnityEngine
                 }
                 if (inside || enter > exit || enter > distance || enter >= best) continue;
                 best = enter;
-                hit = new RaycastHit { collider = box, distance = enter, point = origin + d * enter };
+                hit = new RaycastHit { collider = box };
             }
             return hit.collider != null;
         }
