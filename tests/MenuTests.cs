@@ -73,9 +73,13 @@ public class MenuTests
     {
         Play play = Menu().Do("click 60 150\nstep\nstep");
         Assert.True(Play.Drew("(customGuiStyle_ipod)"));
-        play.Do("click 180 260\nstep\nclick 330 80\nstep\nstep");
+        play.Do("click 180 260\nstep\nclick 330 80\nstep\nclick 330 80\nstep\nstep");
         Assert.Equal(13, PlayerPrefs.GetInt("_kSteerOption"));
         Assert.True(Play.Drew("1"));
+        for (int i = 0; i < 3; i++) play.Do("click 140 180\nstep");
+        play.Do("step");
+        Assert.Equal(21, PlayerPrefs.GetInt("_kThrottleOption"));
+        Assert.True(Play.Drew("(leftBtnStyle)", 0.4f));
         play.Do("click 420 260\nstep\nstep");
         Assert.True(On<MainMenu>());
         Assert.False(On<SettingsScript>());

@@ -24,7 +24,7 @@ namespace UnityEngine
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static int? pendingLevel;
         static int frame;
-        internal static double time;
+        static double time;
 
         // What the scripts asked of the device ("level N NAME", "movie NAME", "url ADDRESS", "quit").
         public static readonly List<string> Reports = new List<string>();
