@@ -65,7 +65,10 @@ public class Host
                 if (a && b) Engine.Contact(a, b, w[0] == "trigger");
                 break;
             case "show": Show(); break;
-            case "inspect": if (Find(w[1])) Inspect(Find(w[1])); break;
+            case "inspect":
+                GameObject inspected = Find(w[1]);
+                if (inspected) Inspect(inspected);
+                break;
             case "prefs": foreach (var pref in PlayerPrefs.All) output.WriteLine(pref.Key + " = " + Text(pref.Value)); break;
             default: output.WriteLine("unknown command: " + w[0]); break;
         }
