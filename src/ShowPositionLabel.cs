@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// On "Car_nameLabel": while enabled, shows the player's place: 1 plus the cars that have completed
-/// more laps than the player.
+/// more laps than the player or that finished before the player.
 /// </summary>
 [System.Serializable]
 public class ShowPositionLabel : MonoBehaviour
@@ -15,9 +16,11 @@ public class ShowPositionLabel : MonoBehaviour
 		TriggerScript.laps.TryGetValue("Car", out playerLaps);
 		
 		int place = 1;
-		foreach(int carLaps in TriggerScript.laps.Values)
+		int playerFinished = TriggerScript.finishers.IndexOf("Car");
+		foreach(KeyValuePair<string, int> car in TriggerScript.laps)
 		{
-			if(carLaps > playerLaps)
+			int finished = TriggerScript.finishers.IndexOf(car.Key);
+			if(car.Value > playerLaps || (finished >= 0 && finished < playerFinished))
 				place++;
 		}
 		GUI.Label(new Rect(Screen.width / 2f - 50, 10, 100, 30), place.ToString(), labelStyle);

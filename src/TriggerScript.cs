@@ -16,13 +16,17 @@ public class TriggerScript : MonoBehaviour
 	/// </summary>
 	public static Dictionary<string, int> laps = new Dictionary<string, int>();
 	
-	private List<string> finishers = new List<string>();
+	/// <summary>
+	/// The cars that have finished, in the order of finishing.
+	/// </summary>
+	public static List<string> finishers = new List<string>();
 	private int aiFinishers;
 	
 	public void Awake()
 	{
 		finishedLap = false;
 		laps.Clear();
+		finishers.Clear();
 	}
 	
 	public void OnTriggerEnter(Collider other)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -192,6 +193,7 @@ public class RaceTests
         Assert.False(TriggerScript.finishedLap || ScoreBoard.canDrawGUI);
         play.Do("trigger Car FinishLine\nwait 0.6");
         Assert.True(TriggerScript.finishedLap && ScoreBoard.canDrawGUI);
+        Assert.Equal("2", Engine.Drawn.Single(d => d.rect.y == 10 && d.rect.width == 100).text);
         Assert.Equal("Car", PlayerPrefs.GetString("names1"));
         Assert.True(Drew("Car_AI_B") && Drew("car_t_3_Tex2D") == Drew("Car"));
         bool shown = Drew("Car");
