@@ -18,14 +18,16 @@ public class Host
         Levels.Register();
     }
 
-    // [LEVEL] [android]: the level by index or name, 0 unless given.
+    // [LEVEL] [android] [keyboard]: the level by index or name, 0 unless given; keyboard builds the
+    // race with the phone controls unticked.
     public void Start(params string[] args)
     {
         Engine.Reset();
         printed = 0;
         quit = false;
         if (args.Contains("android")) Application.platform = RuntimePlatform.Android;
-        string level = args.FirstOrDefault(a => a != "android");
+        Levels.keyboard = args.Contains("keyboard");
+        string level = args.FirstOrDefault(a => a != "android" && a != "keyboard");
         Engine.LoadLevel(level == null ? 0 : Engine.LevelIndex(level));
         Flush();
     }
@@ -38,21 +40,24 @@ public class Host
             string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (quit || w.Length > 0 && w[0] == "quit") return false;
             if (w.Length == 0 || w[0].StartsWith("#")) continue;
-            try { Command(w); }
+            int frames = 0;
+            try { frames = Command(w); }
             catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
             {
                 output.WriteLine("cannot read: " + line.Trim());
             }
+            if (frames > 0) Run(frames);
         }
         return !quit;
     }
 
-    void Command(string[] w)
+    // Reads the command and carries it out, but for the frames to run, which it returns.
+    int Command(string[] w)
     {
         switch (w[0])
         {
-            case "wait": Run((int)Math.Max(1, Math.Round(Number(w[1]) / Engine.FrameTime))); break;
-            case "step": Run(1); break;
+            case "wait": return (int)Math.Max(1, Math.Round(Number(w[1]) / Engine.FrameTime));
+            case "step": return 1;
             case "click": Input.Click(Number(w[1]), Number(w[2])); break;
             case "touch": Input.AddTouch(Number(w[1]), Number(w[2]), w.Length > 3 ? Named<TouchPhase>(w[3]) : TouchPhase.Stationary); break;
             case "key": foreach (string key in w.Skip(1)) Input.PressKey(key); break;
@@ -62,16 +67,17 @@ public class Host
             case "trigger":
             case "collide":
                 GameObject a = Find(w[1]), b = Find(w[2]);
-                if (a && b) Engine.Contact(a, b, w[0] == "trigger");
+                if (a && b && !Engine.Contact(a, b, w[0] == "trigger")) output.WriteLine("no contact: " + (a.GetComponent<Collider>() ? b : a).name + " has no collider");
                 break;
             case "show": Show(); break;
             case "inspect":
-                GameObject inspected = Find(w[1]);
+                GameObject inspected = Find(string.Join(" ", w.Skip(1)));
                 if (inspected) Inspect(inspected);
                 break;
             case "prefs": foreach (var pref in PlayerPrefs.All) output.WriteLine(pref.Key + " = " + Text(pref.Value)); break;
             default: output.WriteLine("unknown command: " + w[0]); break;
         }
+        return 0;
     }
 
     void Run(int frames)
@@ -93,13 +99,17 @@ public class Host
         }
     }
 
-    // What the last frame's GUI drew (from the top left), then the enabled GUI elements (from the bottom left).
+    // What the last frame's GUI drew (from the top left), the enabled GUI elements (from the bottom
+    // left), then what the scripts set that no GUI draws.
     void Show()
     {
         foreach (GUI.Drawn drawn in Engine.Drawn) output.WriteLine(drawn);
         foreach (GameObject go in Engine.Objects)
             foreach (GUIElement e in go.GetComponents().OfType<GUIElement>().Where(e => e.enabled))
                 output.WriteLine((e is GUIText ? "guitext " : "guitexture ") + go.name + " " + e.GetScreenRect() + Describe(e));
+        MediaPlayerTrack track = MediaPlayerBinding.mediaPlayerGetCurrentTrack();
+        output.WriteLine("orientation " + Screen.orientation + ", skybox " + Text(RenderSettings.skybox) + ", sound " + (AudioListener.pause ? "paused" : "on")
+            + ", music " + (MediaPlayerBinding.mediaPlayerIsPlaying() ? "playing" : "not playing") + (track == null ? ", no track" : " \"" + track.title + "\""));
     }
 
     void Inspect(GameObject go)
@@ -118,6 +128,7 @@ public class Host
         {
             case Renderer r: return (r.enabled ? " enabled" : " disabled") + ", textures " + string.Join(", ", r.materials.Select(m => Text(m.mainTexture)));
             case Light l: return ", intensity " + Text(l.intensity);
+            case AudioSource a: return ", volume " + Text(a.volume);
             case Camera camera: return ", rect " + camera.rect;
             case GUIText t: return " \"" + t.text + "\"";
             case GUITexture t: return " " + Text(t.texture) + (t.color.a < 1 ? " alpha " + Text(t.color.a) : "");
@@ -127,7 +138,7 @@ public class Host
 
     static string Text(object value)
     {
-        if (value is UnityEngine.Object) return (UnityEngine.Object)value ? ((UnityEngine.Object)value).name : "none";
+        if (value == null || value is UnityEngine.Object) return (UnityEngine.Object)value ? ((UnityEngine.Object)value).name : "none";
         return value is float ? ((float)value).ToString("0.###", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
     }
 

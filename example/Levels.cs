@@ -8,6 +8,8 @@ using UnityEngine;
 public static class Levels
 {
     static bool registered;
+    // The race is built with the phone controls unticked, for the keyboard.
+    public static bool keyboard;
 
     public static void Register()
     {
@@ -147,6 +149,7 @@ public static class Levels
         CarCamera carCamera = Add<CarCamera>(GameObject.Find("Main_Camera"));
         carCamera.target = car.transform;
         carCamera.userCarObject = car;
+        carCamera.useIphoneControls = !keyboard;
         carCamera.camLoc4Transform = Make("CamLoc4", 50, 60, 50).transform;
         carCamera.camLoc5Transform = Make("CamLoc5", -20, 10, -20).transform;
         carCamera.rainPrefab = Engine.Prefab("RG2-Raining").transform;
@@ -160,7 +163,7 @@ public static class Levels
 
         Add<Collider>(car).size = new Vector3(2, 1, 4);
         Add<Car>(car);
-        Add<Car_Controls>(car);
+        Add<Car_Controls>(car).useIphoneControls = !keyboard;
         Add<TriggerDirectioncheck>(car).checkpoints = checkpoints;
         Add<SelectedCarColor>(car).car_id = 1;
         Add<CarResetScript>(car);
@@ -187,7 +190,7 @@ public static class Levels
         Lights("Directional light - 1", "Directional light - 2");
         foreach (string headlight in new[] { "Point light L", "Point light R", "Spotlight F" })
             Add<Light>(Make(headlight), false);
-        Add<IndicatingArrowScript>(Make("Arrow", 0, 2, 5));
+        Add<IndicatingArrowScript>(Make("Arrow", 0, 2, 5)).transform.parent = car.transform;
 
         if (!ai)
         {

@@ -25,11 +25,12 @@ public class Play
         return this;
     }
 
-    // A race level loaded with these saved choices ("key=value", whole numbers), as the menus leave them.
+    // A race level loaded with these saved choices ("key=value", whole numbers), as the menus leave them,
+    // and these start arguments (the others).
     public static Play Race(int level, params string[] choices)
     {
-        Play play = new Play("7_temp");
-        foreach (string choice in choices) PlayerPrefs.SetInt(choice.Split('=')[0], int.Parse(choice.Split('=')[1]));
+        Play play = new Play(choices.Where(c => !c.Contains('=')).Prepend("7_temp").ToArray());
+        foreach (string choice in choices.Where(c => c.Contains('='))) PlayerPrefs.SetInt(choice.Split('=')[0], int.Parse(choice.Split('=')[1]));
         Engine.LoadLevel(level);
         return play;
     }

@@ -35,6 +35,21 @@ public class RaceTests
     }
 
     [Fact]
+    public void WithThePhoneControlsUntickedTheKeyboardDrivesAndKeysChangeViewHeadlightsAndWeather()
+    {
+        Play play = Race(4, "keyboard", "_kSteerOption=11", "_kThrottleOption=21").Do("axis Vertical 1\naxis Horizontal -1\nwait 1");
+        Assert.True(At("Car").z > 2);
+        Assert.True(At("Car").x < -0.1f);
+        play.Do("key c\nstep");
+        Vector3 behind = At("Car") - At("Main_Camera");
+        Assert.Equal(10f, new Vector3(behind.x, 0, behind.z).magnitude, 1);
+        play.Do("key l\nstep\nkey LeftControl m\nstep");
+        Assert.True(Get<Light>("Spotlight F").enabled);
+        Assert.Equal("Skybox3", RenderSettings.skybox.name);
+        Assert.Equal(0.2f, Get<Light>("Directional light - 1").intensity);
+    }
+
+    [Fact]
     public void DownPaddleReversesAndTheBrakeStopsTheCar()
     {
         Play play = Race(4).Do("touch 445 30\nwait 1");
@@ -157,9 +172,12 @@ public class RaceTests
     [Fact]
     public void CheckpointsInOrderMoveTheArrowAndOthersShowWrongWayUntilFacingTheNext()
     {
-        Play play = Race(4).Do("trigger Car Checkpoint1\nstep");
+        Play play = Race(4).Do("touch 445 100\nwait 2\ntrigger Car Checkpoint1\nstep");
         Assert.Equal("Checkpoint2", TriggerDirectioncheck.nextTriggerName);
-        Assert.Equal(27.76f, Heading("Arrow"), 1);
+        // The arrow rides 5 m ahead of the car, which has driven straight on.
+        Vector3 toNext = At("Checkpoint2") - At("Car") - new Vector3(0, 2, 5);
+        Assert.True(At("Car").z > 10);
+        Assert.Equal(Math.Atan2(toNext.x, toNext.z) * 180 / Math.PI, Heading("Arrow"), 1);
         play.Do("trigger Car Checkpoint3\nstep");
         Assert.Equal("Wrong Way", Text("WrongWayText"));
         Transform car = GameObject.Find("Car").transform;

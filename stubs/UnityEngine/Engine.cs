@@ -86,10 +86,13 @@ namespace UnityEngine
         // An object that is not in any level, for prefabs.
         public static GameObject Prefab(string name) { return new GameObject(name, false); }
 
-        // The physics engine's report that two objects touch: sent in the next frame, to both.
-        public static void Contact(GameObject a, GameObject b, bool trigger)
+        // The physics engine's report that two objects touch: sent in the next frame, to both, if both
+        // have a collider; false, and none sent, otherwise.
+        public static bool Contact(GameObject a, GameObject b, bool trigger)
         {
+            if (!a.GetComponent<Collider>() || !b.GetComponent<Collider>()) return false;
             contacts.Add(() => { Touching(a, b, trigger); Touching(b, a, trigger); });
+            return true;
         }
         static void Touching(GameObject self, GameObject other, bool trigger)
         {

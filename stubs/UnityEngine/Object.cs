@@ -116,7 +116,21 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        public Vector3 position;
+        // A child's position keeps its offset from its parent, turned with the parent; its rotation is
+        // its own. Set, the parent leaves the child where it is.
+        Transform parentTransform;
+        Vector3 offset;
+        public Transform parent
+        {
+            get { return parentTransform; }
+            set { Vector3 at = position; parentTransform = value; position = at; }
+        }
+        public Vector3 position
+        {
+            get { return parentTransform == null ? offset : parentTransform.position + parentTransform.rotation * offset; }
+            set { offset = parentTransform == null ? value : Unturn(parentTransform.rotation) * (value - parentTransform.position); }
+        }
+        static Quaternion Unturn(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
         public Quaternion rotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
