@@ -146,7 +146,11 @@ public class RaceTests
     [Fact]
     public void TimerCountsDownAndZeroEndsTheTimedRace()
     {
-        Play play = Race(4, "_kTimerOption=1").Do("wait 10");
+        Play play = Race(4, "_kTimerOption=1").Do("wait 3.5");
+        Assert.StartsWith("01:29:5", Text("_TrackTimer"));
+        play.Do("wait 1.5");
+        Assert.StartsWith("01:28:", Text("_TrackTimer"));
+        play.Do("wait 5");
         Assert.StartsWith("01:", Text("_TrackTimer"));
         play.Do("wait 30");
         Assert.StartsWith("00:", Text("_TrackTimer"));

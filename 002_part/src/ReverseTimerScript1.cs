@@ -28,7 +28,7 @@ public class ReverseTimerScript1 : MonoBehaviour {
 	public void Update ()
 	{
 		// A new coroutine starts every frame; once show is set, each one advances the time in the
-		// same frame.
+		// same frame, so the time advances once a frame.
 		StartCoroutine(startTimer());
 	}
 	
@@ -36,9 +36,11 @@ public class ReverseTimerScript1 : MonoBehaviour {
 	{
 		if(!show)
 		{
-			// Only the first three seconds are held back; coroutines queued during that wait all
-			// tick once they resume.
+			// Only the first three seconds are held back; of the coroutines queued during that wait,
+			// only the first to resume ticks.
 			yield return new WaitForSeconds(3);	
+			if(show)
+				yield break;
 			show = true;
 			
 			if(!TriggerScript.finishedLap && !Car.gameOver)
@@ -93,9 +95,9 @@ public class ReverseTimerScript1 : MonoBehaviour {
 			strMinutes = mins.ToString("F0");
 		
 		if(59 - sec < 10)
-	  		strSeconds = "0" + (59 - sec).ToString("F0");
+	  		strSeconds = "0" + ((int)(59 - sec)).ToString();
 		else
-			strSeconds = (59 - sec).ToString("F0");
+			strSeconds = ((int)(59 - sec)).ToString();
 		
 		if((100 - ms) < 10)
 	  		strMilliseconds = "0" + (100-ms).ToString("F0");
