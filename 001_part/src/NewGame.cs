@@ -128,11 +128,13 @@ public class NewGame : MonoBehaviour
         Touch touch = default(Touch);
         if (touchCount > 0)
         {
-            // Only the last touch survives the loop, so only it is tested against the pause
-            // button.
+            // The loop stops at the first touch on the pause button, so a tap on it counts
+            // whatever other fingers are down.
             for (i = 0; i < touchCount; i = (i + 1))
             {
                 touch = Input.GetTouch(i);
+                if (((GUIElement)GameObject.Find("Pause_Texture").GetComponent<GUITexture>()).HitTest(touch.position))
+                    break;
             }
             if (((GUIElement)GameObject.Find("Pause_Texture").GetComponent<GUITexture>()).HitTest(touch.position))
             {
