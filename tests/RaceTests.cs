@@ -93,7 +93,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void TheFixedStartViewComesAfterFourSecondsUnlessTwoFingersChangedTheView()
+    public void TheFixedStartViewComesAfterFourSecondsUnlessTheViewWasChanged()
     {
         Race(4).Do("wait 4.1");
         Assert.Equal(At("CamLoc5"), At("Main_Camera"));

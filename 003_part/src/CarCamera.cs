@@ -234,13 +234,14 @@ public class CarCamera : MonoBehaviour {
 			GUITexture FlickArea = GameObject.Find("FlickArea").GetComponent<GUITexture>();
 			int numOfTouches = Input.touchCount;
 			
-			// A single tap changes the camera but does not delete the startup key, so the forced
-			// switch can still fire afterwards; the two-touch and key paths delete it.
+			// A single tap changes the camera and deletes the startup key, as the two-touch and key
+			// paths do, so the forced switch no longer fires afterwards.
 			if(numOfTouches == 1) {
 				Touch touch0 = Input.touches[0];
 				
 				if(FlickArea.HitTest(touch0.position)) {
 					if (touch0.phase == TouchPhase.Ended || touch0.phase == TouchPhase.Canceled) {
+							PlayerPrefs.DeleteKey("_kForcefullyChangeCameraOnStartup");
 							// Cycles 1 to 6 and back to 1; a value outside 1 to 6 above 6 would
 							// never come back.
 							if(CamMode<6)
@@ -346,10 +347,12 @@ public class CarCamera : MonoBehaviour {
 			if(numOfTouches>0) {
 				
 				Touch touch0 = new Touch();
-				 // Only the last touch in the list is kept, so with several fingers down only the
-				 // newest one is tested against the button.
+				 // The loop stops at the first touch on the button, so a tap on it counts whatever
+				 // other fingers are down.
 				 for(int i = 0; i < numOfTouches; i++) {
 						touch0 = Input.GetTouch(i);
+						if(ModeChangeTexture.HitTest(touch0.position))
+							break;
 				 }
 				// On touch this only swaps the skybox and rain; the directional lights change only
 				// on the keyboard path.
@@ -434,11 +437,12 @@ public class CarCamera : MonoBehaviour {
 			int numOfTouches = Input.touchCount;
 			if(numOfTouches>0) {
 				
-				// Only the last touch is kept here too, so a tap on the headlight button is missed
-				// if another finger touched down after it.
+				// Here too the loop stops at the first touch on the headlight button.
 				Touch touch0 = new Touch();
 				 for(int i = 0; i < numOfTouches; i++) {
 						touch0 = Input.GetTouch(i);
+						if(HeadLightTexture.HitTest(touch0.position))
+							break;
 				 }
 				if(HeadLightTexture.HitTest(touch0.position)) {
 					if (touch0.phase == TouchPhase.Ended || touch0.phase == TouchPhase.Canceled) {
