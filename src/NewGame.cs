@@ -15,9 +15,6 @@ public class NewGame : MonoBehaviour
     {
         heightscale = 2.5f;
     }
-    static NewGame()
-    {
-    }
     public virtual void Awake()
     {
         useGUILayout = false;
@@ -38,7 +35,7 @@ public class NewGame : MonoBehaviour
         checkPlatform();
         if (!isPlayingAIMode)
         {
-            timeText = ((GUIText)GameObject.Find("_TrackTimer").GetComponent<GUIText>());
+            timeText = GameObject.Find("_TrackTimer").GetComponent<GUIText>();
         }
     }
 
@@ -130,17 +127,17 @@ public class NewGame : MonoBehaviour
         {
             // The loop stops at the first touch on the pause button, so a tap on it counts
             // whatever other fingers are down.
-            for (i = 0; i < touchCount; i = (i + 1))
+            for (i = 0; i < touchCount; i++)
             {
                 touch = Input.GetTouch(i);
-                if (((GUIElement)GameObject.Find("Pause_Texture").GetComponent<GUITexture>()).HitTest(touch.position))
+                if (GameObject.Find("Pause_Texture").GetComponent<GUITexture>().HitTest(touch.position))
                     break;
             }
-            if (((GUIElement)GameObject.Find("Pause_Texture").GetComponent<GUITexture>()).HitTest(touch.position))
+            if (GameObject.Find("Pause_Texture").GetComponent<GUITexture>().HitTest(touch.position))
             {
-                ((PauseMenuScript)GameObject.Find("_ScriptsObject").GetComponent<PauseMenuScript>()).enabled = true;
-                ((NewGame)GameObject.Find("_ScriptsObject").GetComponent<NewGame>()).enabled = false;
-                ((Car)GameObject.Find("Car").GetComponent<Car>()).enabled = false;
+                GameObject.Find("_ScriptsObject").GetComponent<PauseMenuScript>().enabled = true;
+                GameObject.Find("_ScriptsObject").GetComponent<NewGame>().enabled = false;
+                GameObject.Find("Car").GetComponent<Car>().enabled = false;
                 // Disabling this script stops its Update, so no pause check runs until it is
                 // enabled again.
                 Time.timeScale = 0;
@@ -151,9 +148,9 @@ public class NewGame : MonoBehaviour
             // Escape is checked only in frames with no touches.
             if (Input.GetKeyDown("escape"))
             {
-                ((PauseMenuScript)GameObject.Find("_ScriptsObject").GetComponent<PauseMenuScript>()).enabled = true;
-                ((Car)GameObject.Find("Car").GetComponent<Car>()).enabled = false;
-                ((NewGame)GameObject.Find("_ScriptsObject").GetComponent<NewGame>()).enabled = false;
+                GameObject.Find("_ScriptsObject").GetComponent<PauseMenuScript>().enabled = true;
+                GameObject.Find("Car").GetComponent<Car>().enabled = false;
+                GameObject.Find("_ScriptsObject").GetComponent<NewGame>().enabled = false;
                 Time.timeScale = 0;
             }
         }

@@ -4,9 +4,6 @@ public class UpdateDeviceOrientation : MonoBehaviour
 {
     bool isAndroid;
     int iAD_height_gap;
-    public UpdateDeviceOrientation()
-    {
-    }
     public virtual System.Collections.IEnumerator Start()
     {
         System.GC.Collect();
