@@ -30,9 +30,9 @@ public class OptionsScript : MonoBehaviour {
     /// Tab flags for windows 0, 1 and 2. The tab buttons set exactly one of them, and none is set
     /// until a tab is pressed, so no window shows at first.
     /// </summary>
-    private bool w0;
-    private bool w1;
-    private bool w2;
+    private bool showSoundsWindow;
+    private bool showControlsWindow;
+    private bool showMusicWindow;
     public GUIStyle customGuiStyle_sounds,  customGuiStyle_controls, customGuiStyle_done, customGuiStyle_ipod,customGuiStyle_open;
     public GUIStyle rightBtnStyle, leftBtnStyle;
     public GUIStyle GuiStyleWindow_sounds;
@@ -52,7 +52,7 @@ public class OptionsScript : MonoBehaviour {
         // Missing keys are written with their defaults here, so every key exists once the window
         // code starts saving.
         GetDataFromPlayerPrefs();
-        w0 = false;
+        showSoundsWindow = false;
     }
     //Check platform just to enable/disable iPod tab
     public virtual void checkPlatform() {
@@ -131,25 +131,25 @@ public class OptionsScript : MonoBehaviour {
 	//Main window of the option menu
     public virtual void theOptionsMenu() {
         
-        // The music tab only exists off Android, so w2 can only be set here. Android spreads three
-        // buttons instead of four.
+        // The music tab only exists off Android, so showMusicWindow can only be set here. Android
+        // spreads three buttons instead of four.
         if(!isAndroid) {
             if(GUI.Button(new Rect(5, 225 - iAD_height_gap, 115, 135), string.Empty, customGuiStyle_sounds)) {  //open tab1 option
-                w1 = false;
-                w0 = true;
-                w2 = false;
+                showControlsWindow = false;
+                showSoundsWindow = true;
+                showMusicWindow = false;
 
             }
             if(GUI.Button(new Rect(125, 225 - iAD_height_gap, 115, 135), string.Empty, customGuiStyle_controls)) {  //open tab2 controls
-                w0 = false;
-                w1 = true;
-                w2 = false;
+                showSoundsWindow = false;
+                showControlsWindow = true;
+                showMusicWindow = false;
 
             }
             if(GUI.Button(new Rect(245, 225 - iAD_height_gap, 115, 135), string.Empty, customGuiStyle_ipod)) {  //open tab3 music
-                w0 = false;
-                w1 = false;
-                w2 = true;
+                showSoundsWindow = false;
+                showControlsWindow = false;
+                showMusicWindow = true;
             }
             if(GUI.Button(new Rect(365, 225 - iAD_height_gap, 115, 135), string.Empty, customGuiStyle_done)) {
                 done();
@@ -157,14 +157,14 @@ public class OptionsScript : MonoBehaviour {
         }
         else {
             if(GUI.Button(new Rect(40, 225 - iAD_height_gap, 115, 135), string.Empty, customGuiStyle_sounds)) { //open tab1 option
-                w1 = false;
-                w0 = true;
-                w2 = false;
+                showControlsWindow = false;
+                showSoundsWindow = true;
+                showMusicWindow = false;
             }
             if(GUI.Button(new Rect(180, 225 - iAD_height_gap, 115, 135), string.Empty, customGuiStyle_controls)) {  //open tab2 controls
-                w0 = false;
-                w1 = true;
-                w2 = false;
+                showSoundsWindow = false;
+                showControlsWindow = true;
+                showMusicWindow = false;
 
             }
             if(GUI.Button(new Rect(330, 225 - iAD_height_gap, 115, 135), string.Empty, customGuiStyle_done)) {
@@ -199,9 +199,9 @@ public class OptionsScript : MonoBehaviour {
 
         // Window IDs 0 to 2 select the branch in DoMyWindow. All windows share one rect, and only
         // one is shown.
-        if(w0) GUI.Window(0,new Rect(80, 20, 320, 220),DoMyWindow , string.Empty,GuiStyleWindow_sounds);
-        else if(w1) GUI.Window(1,new Rect(80, 20, 320, 220), DoMyWindow, string.Empty, GuiStyleWindow_controls);
-        else if(w2) GUI.Window(2, new Rect(80, 20, 320, 220), DoMyWindow, string.Empty, GuiStyleWindow_ipod);
+        if(showSoundsWindow) GUI.Window(0,new Rect(80, 20, 320, 220),DoMyWindow , string.Empty,GuiStyleWindow_sounds);
+        else if(showControlsWindow) GUI.Window(1,new Rect(80, 20, 320, 220), DoMyWindow, string.Empty, GuiStyleWindow_controls);
+        else if(showMusicWindow) GUI.Window(2, new Rect(80, 20, 320, 220), DoMyWindow, string.Empty, GuiStyleWindow_ipod);
       
 
 
@@ -240,27 +240,24 @@ public class OptionsScript : MonoBehaviour {
 
             // GUI.color carries over to everything drawn after it, so each button sets its own
             // alpha first.
-            float tempRightAlpha = allSoundsRightButtonAlpha;
             Color tempRightColor = GUI.color;
-            tempRightColor.a = tempRightAlpha;
+            tempRightColor.a = allSoundsRightButtonAlpha;
             GUI.color = tempRightColor;
             // Right only turns sound on from 0, and left only turns it off from 1. The new icon
             // appears on the next pass, because the switch above has already drawn.
             if(GUI.Button(new Rect(230, 33, 50, 64), string.Empty, rightBtnStyle)) if(allSoundsControl_int == 0) allSoundsControl_int = 1;
 
 
-            float tempLeftAlpha = allSoundsLeftButtonAlpha;
             Color tempLeftColor = GUI.color;
-            tempLeftColor.a = tempLeftAlpha;
+            tempLeftColor.a = allSoundsLeftButtonAlpha;
             GUI.color = tempLeftColor;
 
             if(GUI.Button(new Rect(40, 33, 50, 64), string.Empty, leftBtnStyle)) if(allSoundsControl_int == 1)  allSoundsControl_int = 0;
 
 
             // Back to full opacity so the sliders are not dimmed by the left arrow's alpha.
-            float tempAllAlpha1 = 1;
             Color tempAllColor1 = GUI.color;
-            tempAllColor1.a = tempAllAlpha1;
+            tempAllColor1.a = 1;
             GUI.color = tempAllColor1;
             // Both volumes range from 0 to 1 and are saved on every pass, not only when they
             // change.
@@ -314,23 +311,20 @@ public class OptionsScript : MonoBehaviour {
 
                 steerRightButtonAlpha = 0.4f;
             }
-            float tempRightAlpha1 = steerRightButtonAlpha;
             Color tempRightColor1 = GUI.color;
-            tempRightColor1.a = tempRightAlpha1;
+            tempRightColor1.a = steerRightButtonAlpha;
             GUI.color = tempRightColor1;
             // Right steps 11 to 12 to 13 and stops at 13. Left steps the other way and stops at
             // 11.
             if(GUI.Button(new Rect(230, 33, 50, 64), string.Empty, rightBtnStyle)) if(steerControl_int == 11)    steerControl_int = 12; else if(steerControl_int == 12)     steerControl_int = 13; else if(steerControl_int == 13) { }
-            float tempLeftAlpha1 = steerLeftButtonAlpha;
             Color tempLeftColor1 = GUI.color;
-            tempLeftColor1.a = tempLeftAlpha1;
+            tempLeftColor1.a = steerLeftButtonAlpha;
             GUI.color = tempLeftColor1;
             if(GUI.Button(new Rect(40, 33, 50, 64), string.Empty, leftBtnStyle)) if(steerControl_int == 13) steerControl_int = 12; else if(steerControl_int == 12) steerControl_int = 11; else if(steerControl_int == 11) { }
 
             // Reset alpha so the throttle icon is not drawn with the steer left arrow's alpha.
-            float tempAllAlpha = 1;
             Color tempAllColor = GUI.color;
-            tempAllColor.a = tempAllAlpha;
+            tempAllColor.a = 1;
             GUI.color = tempAllColor;
             // Same scheme as steering, using the 21 to 23 range and its own pref key.
             switch(throttleControl_int) {
@@ -377,23 +371,20 @@ public class OptionsScript : MonoBehaviour {
                 throttleRightButtonAlpha = 0.4f;
             }
 
-            float tempRightAlpha = throttleRightButtonAlpha;
             Color tempRightColor = GUI.color;
-            tempRightColor.a = tempRightAlpha;
+            tempRightColor.a = throttleRightButtonAlpha;
             GUI.color = tempRightColor;
             // Right steps 21 to 22 to 23, and left steps back down to 21.
             if(GUI.Button(new Rect(230, 135, 50, 64), string.Empty, rightBtnStyle)) if(throttleControl_int == 21)   throttleControl_int = 22; else if(throttleControl_int == 22)  throttleControl_int = 23; else if(throttleControl_int == 23) { }
-            float tempLeftAlpha = throttleLeftButtonAlpha;
             Color tempLeftColor = GUI.color;
-            tempLeftColor.a = tempLeftAlpha;
+            tempLeftColor.a = throttleLeftButtonAlpha;
             GUI.color = tempLeftColor;
 
             if(GUI.Button(new Rect(40, 135, 50, 64), string.Empty, leftBtnStyle)) if(throttleControl_int == 23)  throttleControl_int = 22; else if(throttleControl_int == 22) throttleControl_int = 21; else if(throttleControl_int == 21) { }
 
             // Leaves GUI.color fully opaque for whatever draws after this window.
-            float tempAllAlpha1 = 1;
             Color tempAllColor1 = GUI.color;
-            tempAllColor1.a = tempAllAlpha1;
+            tempAllColor1.a = 1;
             GUI.color = tempAllColor1;
 
 
@@ -437,9 +428,8 @@ public class OptionsScript : MonoBehaviour {
                     allSoundsLeftButtonAlpha = 1f;
                     allSoundsRightButtonAlpha = 0.4f;
                 }
-                float tempRightAlpha = allSoundsRightButtonAlpha;
                 Color tempRightColor = GUI.color;
-                tempRightColor.a = tempRightAlpha;
+                tempRightColor.a = allSoundsRightButtonAlpha;
                 GUI.color = tempRightColor;
                 // Unlike window 0, this pref is written only on a tap. Turning music on also
                 // applies the saved music volume to the device player.
@@ -449,9 +439,8 @@ public class OptionsScript : MonoBehaviour {
                     MediaPlayerBinding.mediaPlayerSetVolume(musicVolumeSliderValue);
 
                 }
-                float tempLeftAlpha = allSoundsLeftButtonAlpha;
                 Color tempLeftColor = GUI.color;
-                tempLeftColor.a = tempLeftAlpha;
+                tempLeftColor.a = allSoundsLeftButtonAlpha;
                 GUI.color = tempLeftColor;
                 if(GUI.Button(new Rect(40, 33, 50, 64), string.Empty, leftBtnStyle) && musicControl_int == 1) {
                     musicControl_int = 0;
