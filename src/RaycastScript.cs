@@ -8,11 +8,9 @@ public class RaycastScript : MonoBehaviour
 	public void Update ()
 	{
 	
-		Vector3 fwd = transform.TransformDirection(Vector3.forward) * 100;
 		Debug.DrawRay(transform.position, transform.forward * 100, Color.blue);
 		
 		RaycastHit hit;
-		hit = new RaycastHit();
 		
 		if (Physics.Raycast (transform.position, transform.forward, out hit, 100))
 		{

@@ -113,9 +113,6 @@ public class ScoreBoard : MonoBehaviour
 	
 	void OnGUI()
 	{
-		// Rows compare display against this true value, so a blinking row is fully drawn only
-		// while Flash has display set true.
-		bool result = true;
 		if(canDrawGUI)
 		{
 			sw=Screen.width;
@@ -152,7 +149,7 @@ public class ScoreBoard : MonoBehaviour
 			// half-second, and only empty labels on the hidden half.
 			if(PlayerPrefs.GetInt("blink0") == 1)
 			{
-				if(display == result)
+				if(display)
 				{
 					if(sw >= 960)
 					{
@@ -210,7 +207,7 @@ public class ScoreBoard : MonoBehaviour
 			// Same blink handling as the first row, for slot 1, shown as position 2.
 			if(PlayerPrefs.GetInt("blink1") == 1)
 			{
-				if(display == result)
+				if(display)
 				{
 					if(sw >= 960)
 					{
@@ -266,7 +263,7 @@ public class ScoreBoard : MonoBehaviour
 			// Same blink handling as the first row, for slot 2, shown as position 3.
 			if(PlayerPrefs.GetInt("blink2") == 1)
 			{
-				if(display == result)
+				if(display)
 				{
 					if(sw >= 960)
 					{

@@ -34,19 +34,14 @@ public class SelectionColorManager : MonoBehaviour
 		adjustBgMusic();
 		
 		Application.backgroundLoadingPriority=ThreadPriority.High;
-		float newXpos = 0.2f;
-		plane.transform.position = new Vector3(newXpos,plane.transform.position.y,plane.transform.position.z);
-		float newYpos = -1.4f;
-		plane.transform.position = new Vector3(plane.transform.position.x,newYpos,plane.transform.position.z);
+		plane.transform.position = new Vector3(0.2f,plane.transform.position.y,plane.transform.position.z);
+		plane.transform.position = new Vector3(plane.transform.position.x,-1.4f,plane.transform.position.z);
 		
-		float newXpos_2 = 3.54f;
-		carGameObject.transform.position = new Vector3(newXpos_2,carGameObject.transform.position.y,carGameObject.transform.position.z);
+		carGameObject.transform.position = new Vector3(3.54f,carGameObject.transform.position.y,carGameObject.transform.position.z);
 		
-		float newYpos_2 = 3.709f;
-		carGameObject.transform.position = new Vector3(carGameObject.transform.position.x,newYpos_2,carGameObject.transform.position.z);
+		carGameObject.transform.position = new Vector3(carGameObject.transform.position.x,3.709f,carGameObject.transform.position.z);
 		
-		float newZpos_2 = -3.72f;
-		carGameObject.transform.position = new Vector3(carGameObject.transform.position.x,carGameObject.transform.position.y,newZpos_2);
+		carGameObject.transform.position = new Vector3(carGameObject.transform.position.x,carGameObject.transform.position.y,-3.72f);
 		
 		
     }
@@ -161,10 +156,6 @@ public class SelectionColorManager : MonoBehaviour
 	/// </summary>
 	public void loadingAnimation()
 	{
-		GameObject g1 = GameObject.Find("Plane");
-		GameObject g2 = GameObject.Find("Point light");
-		GameObject g3 = GameObject.Find("LoadingScreen");
-
 		StartCoroutine("gotoLevel");
 		StartCoroutine(destroyObjects());
 	}

@@ -441,8 +441,6 @@ public class TrackSelectionScript : MonoBehaviour {
     // Go to level loader
     //
     public virtual void loadingAnimation() {
-        GameObject plane = GameObject.Find("Plane");
-        GameObject pointLight = GameObject.Find("Point light");
         GameObject loadingScreen = GameObject.Find("LoadingScreen");
         loadingScreen.GetComponent<GUITexture>().enabled = true;
         // Menu scene objects are destroyed before the async load starts, so they do not stay alive
