@@ -12,8 +12,8 @@ public class ReverseTimerScript1 : MonoBehaviour {
 	
 	private float sec;
 	private float mins;
-	private int ms;
-	private int ms1;
+	private int hundredths;
+	private int wholeSeconds;
 	
 	// Use this for initialization
 	public void Start ()
@@ -74,20 +74,20 @@ public class ReverseTimerScript1 : MonoBehaviour {
 			sec = 0;
 		}
 		
-		ms1 = (int)sec;
-		ms = (int)(100 * (sec - ms1));
+		wholeSeconds = (int)sec;
+		hundredths = (int)(100 * (sec - wholeSeconds));
 		
 		// At zero minutes the clock clamps, so it reads 00:00:00, the value Car_Controls checks
 		// for.
 		if (59 - sec < 0)
 		{
 			sec = 59;
-			ms = 100;
+			hundredths = 100;
 		}
 		
 	    string strMinutes;
 	    string strSeconds;
-		string strMilliseconds;
+		string strHundredths;
 		
 		if(mins < 10)
 	  		strMinutes = "0" + mins.ToString("F0");
@@ -99,12 +99,12 @@ public class ReverseTimerScript1 : MonoBehaviour {
 		else
 			strSeconds = ((int)(59 - sec)).ToString();
 		
-		if((100 - ms) < 10)
-	  		strMilliseconds = "0" + (100-ms).ToString("F0");
+		if((100 - hundredths) < 10)
+	  		strHundredths = "0" + (100-hundredths).ToString("F0");
 		else
-			strMilliseconds = (100-ms).ToString("F0");
+			strHundredths = (100-hundredths).ToString("F0");
 	    
-	    guiText.text = strMinutes + ":" + strSeconds + ":" + strMilliseconds;
+	    guiText.text = strMinutes + ":" + strSeconds + ":" + strHundredths;
 	
 	}
 	

@@ -10,7 +10,7 @@ public class ScoreBoard : MonoBehaviour
 {
 	
 	static int i,j;
-	int mno;
+	int flashFrame;
 	static int tempBlink;
 	static int tempPos;
 	static int numberOfPlayer;
@@ -79,7 +79,7 @@ public class ScoreBoard : MonoBehaviour
 		canDrawGUI = false;
 		numberOfPlayer = 0;
 		countPrefs = 0;
-		mno = 1;
+		flashFrame = 1;
 		str = new string[3]{"","",""};
 		display = true;
 		isPosition = true;
@@ -383,15 +383,15 @@ public class ScoreBoard : MonoBehaviour
 			yield return new WaitForSeconds(0.5F);
 			display = true;
 			
-			if(mno == 1)
+			if(flashFrame == 1)
 			{
 				animate_Tex2D = FlashFrameOne;
-				mno = 2;
+				flashFrame = 2;
 			}
-			else if(mno == 2)
+			else if(flashFrame == 2)
 			{
 				animate_Tex2D = two;
-				mno = 1;
+				flashFrame = 1;
 			}
 			yield return new WaitForSeconds(0.5F);
 			display = false;
